@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class highscore_4 : MonoBehaviour
+{
+    public UnityEngine.UI.Text txt;
+    public virtual void Start()
+    {
+        // Shows 0 when "high4" has never been saved, because GetInt defaults to 0.
+        txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high4")) + " seconds";
+    }
+    public virtual void Update()
+    {
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class highscore_5 : MonoBehaviour
+{
+    public UnityEngine.UI.Text txt;
+    public virtual void Start()
+    {
+        // Shows 0 when "high5" has never been saved, because GetInt defaults to 0.
+        txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high5")) + " seconds";
+    }
+    public virtual void Update()
+    {
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class sethigh_2 : MonoBehaviour
+{
+    public UnityEngine.UI.Text txt;
+    public virtual void OnEnable()
+    {
+        // Fewer seconds is better. An equal time keeps the stored best, and both branches show the
+        // stored value.
+        if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high2"))
+        {
+            PlayerPrefs.SetInt("high2", PlayerPrefs.GetInt("gametime"));
+            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high2")) + " seconds";
+        }
+        else
+            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high2")) + " seconds";
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class sethigh_6 : MonoBehaviour
+{
+    public UnityEngine.UI.Text txt;
+    public virtual void OnEnable()
+    {
+        // Fewer seconds is better. An equal time keeps the stored best, and both branches show the
+        // stored value.
+        if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high6"))
+        {
+            PlayerPrefs.SetInt("high6", PlayerPrefs.GetInt("gametime"));
+            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high6")) + " seconds";
+        }
+        else
+            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high6")) + " seconds";
+    }
+    public virtual void Main()
+    {
+    }
+}
