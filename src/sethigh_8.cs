@@ -7,8 +7,8 @@ public class sethigh_8 : MonoBehaviour
     public virtual void OnEnable()
     {
         // Fewer seconds is better. An equal time keeps the stored best, and both branches show the
-        // stored value.
-        if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high8"))
+        // stored value. An unset best reads as int.MaxValue, so any time beats it.
+        if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high8", int.MaxValue))
         {
             PlayerPrefs.SetInt("high8", PlayerPrefs.GetInt("gametime"));
             txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high8")) + " seconds";
