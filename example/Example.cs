@@ -112,13 +112,14 @@ static class Example
             Send(b, "Start");
         Rigidbody body = car.GetComponent<Rigidbody>();
         int frames = (int)Math.Round(seconds / Step);
+        // The player holds the same input all through the run.
+        if (touch)
+            Input.touches = new[] { new Touch { phase = TouchPhase.Stationary, position = new Vector2(70, 70) } };
+        else
+            Input.axes["Vertical"] = 1;
         for (int frame = 1; frame <= frames; frame++)
         {
             Time.time += Step;
-            if (touch)
-                Input.touches = new[] { new Touch { phase = TouchPhase.Stationary, position = new Vector2(70, 70) } };
-            else
-                Input.axes["Vertical"] = 1;
             car.FixedUpdate();
             float torque = car.wheels.Sum(w => w.motorTorque);
             body.velocity = new Vector3(body.velocity.x, body.velocity.y, body.velocity.z + torque * SpeedPerTorque * Step);

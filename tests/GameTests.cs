@@ -232,8 +232,8 @@ public class GameTests
     [Fact]
     public void SpeedIsCappedForwardAndInReverse()
     {
-        var body = Truck(false).GetComponent<Rigidbody>();
-        var car = body.GetComponent<CarControlJS>();
+        var car = Truck(false);
+        var body = car.GetComponent<Rigidbody>();
         foreach (var (z, after) in new[] { (70f, 69.3f), (10f, 10f), (-30f, -29.7f) })
         {
             body.velocity = new Vector3(0, 0, z);
