@@ -164,16 +164,16 @@ public class CarControlJS : MonoBehaviour
     public virtual void EngineSound()
     {
         int i = 0;
+        // With no gear bands there is no pitch to follow, so it stays as it is.
+        if (GearRatio.Length == 0) return;
         // GearRatio holds ascending mph thresholds. i becomes the first band whose upper bound
-        // exceeds currentSpeed.
-        for (; i < GearRatio.Length; i++)
+        // exceeds currentSpeed, or the last band, whose pitch goes on rising past its bound.
+        for (; i < GearRatio.Length - 1; i++)
             if (!(GearRatio[i] <= currentSpeed))
                 break;
         float gearMinSpeed = 0;
         float gearMaxSpeed = 0;
         if (i == 0) gearMinSpeed = 0; else gearMinSpeed = GearRatio[i - 1];
-        // This needs a non-empty GearRatio whose last value exceeds any speed reached. Otherwise i
-        // equals Length here.
         gearMaxSpeed = GearRatio[i];
         // Pitch runs from 0.8 at the bottom of a band to 1.8 at its top. For example, with bands
         // 20 and 40 and a speed of 30, (30-20)/20+0.8 gives 1.3.

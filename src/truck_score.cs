@@ -29,8 +29,8 @@ public class truck_score : MonoBehaviour
 	
     public virtual void Start()
     {
-        score = PlayerPrefs.GetInt ("board");
-        score = 1;
+        // The saved board, or 1 when none has been saved.
+        score = PlayerPrefs.GetInt ("board", 1);
     }
 	
     public virtual void Update()

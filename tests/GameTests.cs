@@ -227,6 +227,14 @@ public class GameTests
         car.CalculateAndCapSpeed();
         car.EngineSound();
         Assert.Equal(1.3f, car.GetComponent<AudioSource>().pitch, 3);
+        // Past the last bound the top band goes on: (50-20)/20+0.8.
+        body.velocity = new Vector3(0, 0, 50 / 2.2369363f);
+        car.FixedUpdate();
+        car.EngineSound();
+        Assert.Equal(2.3f, car.GetComponent<AudioSource>().pitch, 3);
+        car.GearRatio = new float[0];
+        car.FixedUpdate();
+        Assert.Equal(2.3f, car.GetComponent<AudioSource>().pitch, 3);
     }
 
     [Fact]
@@ -288,7 +296,7 @@ public class GameTests
         var t = Obj().AddComponent<truck_score>();
         t.Start();
         t.Update();
-        Assert.Equal((1, 1), (truck_score.score, PlayerPrefs.GetInt("board")));
+        Assert.Equal((5, 5), (truck_score.score, PlayerPrefs.GetInt("board")));
         truck_score.score = 0;
         t.Update();
         t.Update();
