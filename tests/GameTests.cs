@@ -229,7 +229,7 @@ public class GameTests
         Assert.Equal(1.3f, car.GetComponent<AudioSource>().pitch, 3);
         // Past the last bound the top band goes on: (50-20)/20+0.8.
         body.velocity = new Vector3(0, 0, 50 / 2.2369363f);
-        car.FixedUpdate();
+        car.CalculateAndCapSpeed();
         car.EngineSound();
         Assert.Equal(2.3f, car.GetComponent<AudioSource>().pitch, 3);
         car.GearRatio = new float[0];
