@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 [Serializable]
 public class fps : MonoBehaviour
@@ -7,7 +6,7 @@ public class fps : MonoBehaviour
     public virtual void Start()
     {
         // With no GUIText the component disables itself, so Update never runs.
-        if ((!(bool)GetComponent<GUIText>()))
+        if (!GetComponent<GUIText>())
         {
             print("FramesPerSecond needs a GUIText component!");
             enabled = false;
@@ -25,7 +24,7 @@ public class fps : MonoBehaviour
         if (timeleft <= 0)
         {
             // display two fractional digits (f2 format)
-            GetComponent<GUIText>().text = string.Empty + (accum / frames).ToString("f2");
+            GetComponent<GUIText>().text = (accum / frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0;
             frames = 0;
