@@ -15,7 +15,7 @@ public class GameTimer : MonoBehaviour
 		public virtual void Update ()
 		{
 				Timer += Time.deltaTime;
-				txt.text = string.Empty + Timer.ToString ("N0");
+				txt.text = Timer.ToString ("N0");
 				// Stores truncated seconds, e.g. 12.7 saves 12 while "N0" shows 13.
 				PlayerPrefs.SetInt ("gametime", (int)Timer);
 		}

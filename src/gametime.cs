@@ -8,7 +8,7 @@ public class gametime : MonoBehaviour
     {
         // OnEnable runs again each time the object is enabled. A never-saved "gametime" key reads
         // as 0.
-        txt.text = string.Empty + PlayerPrefs.GetInt("gametime") + " seconds";
+        txt.text = PlayerPrefs.GetInt("gametime") + " seconds";
     }
     public virtual void Update()
     {

@@ -7,7 +7,7 @@ public class highscore_4 : MonoBehaviour
     public virtual void Start()
     {
         // Shows 0 when "high4" has never been saved, because GetInt defaults to 0.
-        txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high4")) + " seconds";
+        txt.text = "best: " + PlayerPrefs.GetInt("high4") + " seconds";
     }
     public virtual void Update()
     {

@@ -7,7 +7,7 @@ public class highscore_6 : MonoBehaviour
     public virtual void Start()
     {
         // Shows 0 when "high6" has never been saved, because GetInt defaults to 0.
-        txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high6")) + " seconds";
+        txt.text = "best: " + PlayerPrefs.GetInt("high6") + " seconds";
     }
     public virtual void Update()
     {

@@ -11,10 +11,10 @@ public class sethigh_1 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high1", int.MaxValue))
         {
             PlayerPrefs.SetInt("high1", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high1")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high1") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high1")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high1") + " seconds";
     }
     public virtual void Main()
     {

@@ -11,10 +11,10 @@ public class sethigh_2 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high2", int.MaxValue))
         {
             PlayerPrefs.SetInt("high2", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high2")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high2") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high2")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high2") + " seconds";
     }
     public virtual void Main()
     {

@@ -11,10 +11,10 @@ public class sethigh_3 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high3", int.MaxValue))
         {
             PlayerPrefs.SetInt("high3", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high3")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high3") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high3")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high3") + " seconds";
     }
     public virtual void Main()
     {

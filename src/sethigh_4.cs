@@ -11,10 +11,10 @@ public class sethigh_4 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high4", int.MaxValue))
         {
             PlayerPrefs.SetInt("high4", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high4")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high4") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high4")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high4") + " seconds";
     }
     public virtual void Main()
     {

@@ -11,10 +11,10 @@ public class sethigh_5 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high5", int.MaxValue))
         {
             PlayerPrefs.SetInt("high5", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high5")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high5") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high5")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high5") + " seconds";
     }
     public virtual void Main()
     {

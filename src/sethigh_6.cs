@@ -11,10 +11,10 @@ public class sethigh_6 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high6", int.MaxValue))
         {
             PlayerPrefs.SetInt("high6", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high6")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high6") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high6")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high6") + " seconds";
     }
     public virtual void Main()
     {

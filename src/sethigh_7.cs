@@ -11,10 +11,10 @@ public class sethigh_7 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high7", int.MaxValue))
         {
             PlayerPrefs.SetInt("high7", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high7")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high7") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high7")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high7") + " seconds";
     }
     public virtual void Main()
     {

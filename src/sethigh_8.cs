@@ -11,10 +11,10 @@ public class sethigh_8 : MonoBehaviour
         if (PlayerPrefs.GetInt("gametime") < PlayerPrefs.GetInt("high8", int.MaxValue))
         {
             PlayerPrefs.SetInt("high8", PlayerPrefs.GetInt("gametime"));
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high8")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high8") + " seconds";
         }
         else
-            txt.text = ((string.Empty + "best: ") + PlayerPrefs.GetInt("high8")) + " seconds";
+            txt.text = "best: " + PlayerPrefs.GetInt("high8") + " seconds";
     }
     public virtual void Main()
     {
