@@ -9,8 +9,8 @@ public class CarControlJS : MonoBehaviour
     /// wheels and tires are matched by index, and at least four of each are needed. Indices 0 and 1
     /// are the steering wheels.
     /// </summary>
-    public WheelCollider[] wheels = new UnityEngine.WheelCollider[4];
-    public GameObject[] tires = new UnityEngine.GameObject[4];
+    public WheelCollider[] wheels = new WheelCollider[4];
+    public GameObject[] tires = new GameObject[4];
     public Vector3 centerOfGravity;
     public GUITexture gasPedal;
     public GUITexture brakePedal;
@@ -55,11 +55,10 @@ public class CarControlJS : MonoBehaviour
     }
     public virtual void AllignWheels()
     {
-        int i = 0;
-        for (; i < 4; i++)
+        for (int i = 0; i < 4; i++)
         {
-            Quaternion tempQuat = default(Quaternion);
-            Vector3 tempVec = default(Vector3);
+            Quaternion tempQuat;
+            Vector3 tempVec;
             wheels[i].GetWorldPose(out tempVec, out tempQuat);
             tires[i].transform.position = tempVec;
             tires[i].transform.rotation = tempQuat;
@@ -70,10 +69,7 @@ public class CarControlJS : MonoBehaviour
         // 2.2369363 converts m/s to mph. For example, 10 m/s gives 22.37 mph.
         currentSpeed = GetComponent<Rigidbody>().velocity.magnitude * 2.2369363f;
         //(3.6f)<- KPH convertion unit, 2.2369363f<- MPH convertion unit
-        float fastness = GetComponent<Rigidbody>().velocity.magnitude;
-        Vector3 localvelocity = default(Vector3);
-        localvelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
-        fastness *= 2.2369363f;
+        Vector3 localvelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
         // This damps velocity by 1% per physics step while over maxSpeed, or while reversing
         // faster than maxReverseTorque read as mph. For example, 70 m/s is 156.6 mph, which is
         // over 150, so the car slows step by step.
@@ -103,9 +99,8 @@ public class CarControlJS : MonoBehaviour
     public virtual void DriveMobile()
     {
         if (!mobileInput) return;
-        int j = 0;
         Touch[] tempTouch = Input.touches;
-        for (int i = tempTouch.Length; j < i; j++)
+        for (int j = 0; j < tempTouch.Length; j++)
         {
             // Only Stationary touches press a pedal, so a sliding finger changes nothing. An Ended
             // touch anywhere resets the axis. Later checks and later touches overwrite earlier
@@ -171,10 +166,9 @@ public class CarControlJS : MonoBehaviour
         for (; i < GearRatio.Length - 1; i++)
             if (!(GearRatio[i] <= currentSpeed))
                 break;
-        float gearMinSpeed = 0;
-        float gearMaxSpeed = 0;
+        float gearMinSpeed;
         if (i == 0) gearMinSpeed = 0; else gearMinSpeed = GearRatio[i - 1];
-        gearMaxSpeed = GearRatio[i];
+        float gearMaxSpeed = GearRatio[i];
         // Pitch runs from 0.8 at the bottom of a band to 1.8 at its top. For example, with bands
         // 20 and 40 and a speed of 30, (30-20)/20+0.8 gives 1.3.
         float enginePitch = ((currentSpeed - gearMinSpeed) / (gearMaxSpeed - gearMinSpeed)) + 0.8f;
